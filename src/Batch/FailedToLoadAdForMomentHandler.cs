@@ -1,0 +1,7 @@
+namespace Batch
+{
+	/// <summary>
+	/// Raised with the moment whose ad failed to load.
+	/// </summary>
+	public delegate void FailedToLoadAdForMomentHandler(AdMoment moment);
+}

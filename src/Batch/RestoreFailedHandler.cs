@@ -1,0 +1,7 @@
+namespace Batch
+{
+	/// <summary>
+	/// Receives the reason the restore failed.
+	/// </summary>
+	public delegate void RestoreFailedHandler(FailReason reason);
+}

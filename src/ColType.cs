@@ -1,0 +1,8 @@
+/// <summary>
+/// basic is zero and is the default collision type.
+/// </summary>
+public enum ColType
+{
+	basic,
+	environment
+}

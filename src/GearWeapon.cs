@@ -1,0 +1,11 @@
+/// <summary>
+/// Members count from zero, so stored ints follow the member order.
+/// </summary>
+public enum GearWeapon
+{
+	eka,
+	toka,
+	kolmas,
+	neljas,
+	viides
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class JointHealth : AbstractHealth
+{
+	public override void die()
+	{
+		Joint[] componentsInChildren = base.gameObject.GetComponentsInChildren<Joint>();
+		for (int i = 0; i < componentsInChildren.Length; i++)
+		{
+			UnityEngine.Object.Destroy(componentsInChildren[i]);
+		}
+		// Unlike the base class, this does not clear isAlive or destroy the object, so it can die
+		// again. Layer 14 is set after the joints are removed.
+		base.gameObject.layer = 14;
+	}
+}

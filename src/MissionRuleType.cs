@@ -1,0 +1,14 @@
+/// <summary>
+/// CollectCoins is zero and is the default rule type.
+/// </summary>
+public enum MissionRuleType
+{
+	CollectCoins,
+	BreakDoor,
+	CollectPowerups,
+	BreakProps,
+	PlayWithWeapon,
+	CompleteDailyWords,
+	UseBoosts,
+	ScorePoints
+}

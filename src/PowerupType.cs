@@ -1,0 +1,12 @@
+/// <summary>
+/// Size is zero and is the default power-up.
+/// </summary>
+public enum PowerupType
+{
+	Size,
+	Disco,
+	Speed,
+	Freeze,
+	Magnet,
+	ExtraTime
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// x is zero and is the default sort axis.
+/// </summary>
+public enum SortAxis
+{
+	x,
+	y,
+	z
+}
