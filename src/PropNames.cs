@@ -6,7 +6,7 @@ public static class PropNames
 	private static readonly Dictionary<PropType, string[]> names = new Dictionary<PropType, string[]>
 	 {
 		{PropType.RoomDoor, new string[]{ "Room door"}},
-		{PropType.Box, new string[]{"Shelf", "Shelves"}},
+		{PropType.Box, new string[]{"Box", "Boxes"}},
 		{PropType.FireExtinguisher, new string[]{ "Fire Extinguisher"}},
 		{PropType.Shelf, new string[]{ "Shelf", "Shelves"}},
 		{PropType.Table, new string[]{ "Table"}},

@@ -5,6 +5,10 @@ public class UpgradeView : MonoBehaviour {
 	[SerializeField] private UpgradeCard[] upgrades;
 	
 	
+	void Awake () {
+		instance = this;
+	}
+	
 	void OnDestroy () {
 		instance = null;
 	}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DestroyOnBecameHidden : MonoBehaviour {
+
+	void OnBecameInvisible() {
+		Destroy(gameObject);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class FrenzyWeaponCollideAttack : MonoBehaviour {
+	public void enableWeapon(bool _isEnabled) {
+		enabled = _isEnabled;
+	}
+}

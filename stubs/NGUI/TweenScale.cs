@@ -1,0 +1,23 @@
+// Stand-in for NGUI's TweenScale (no engine/SDK here): tweens the local scale from -> to.
+using UnityEngine;
+
+public class TweenScale : UITweener {
+	public Vector3 from = Vector3.one;
+	public Vector3 to = Vector3.one;
+
+	public static TweenScale Begin(GameObject _go, float _duration, Vector3 _scale) {
+		TweenScale tween = _go.GetComponent<TweenScale>();
+		if (tween == null) {
+			tween = _go.AddComponent<TweenScale>();
+		}
+		tween.from = _go.transform.localScale;
+		tween.to = _scale;
+		tween.duration = _duration;
+		tween.restart();
+		return tween;
+	}
+
+	protected override void OnUpdate(float _factor) {
+		transform.localScale = from + (to - from) * _factor;
+	}
+}
