@@ -11,12 +11,7 @@ public static class EffectLibrary {
 	}
 
 	public static GameObject getObject(string _name, Vector3 _position, Quaternion _rotation, bool _playEffects) {
-		GameObject prefab = Resources.Load<GameObject>(PATH + _name);
-		if (prefab == null) {
-			Debug.LogError("EffectLibrary: no effect " + _name);
-			return null;
-		}
-		GameObject effect = Object.Instantiate(prefab, _position, _rotation) as GameObject;
+		GameObject effect = Object.Instantiate(Resources.Load(PATH + _name), _position, _rotation) as GameObject;
 		if (_playEffects) {
 			foreach (ParticleSystem particles in effect.GetComponentsInChildren<ParticleSystem>()) {
 				particles.Play();
