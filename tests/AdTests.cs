@@ -25,8 +25,8 @@ public class AdTests : GameTest {
 	}
 
 	/// <summary>Uses up the four ads ready after the start (Startup shows cache nothing again).</summary>
-	private static void showAllStartupAds() {
-		shown(delegate() {
+	private static string showAllStartupAds() {
+		return shown(delegate() {
 			for (int i = 0; i < 4; i++) {
 				Assert.Equal(AdDisplayResult.NormalShown, ValvorioAdManager.show(AdPlacement.Startup));
 			}
@@ -89,9 +89,11 @@ public class AdTests : GameTest {
 	}
 
 	[Fact]
-	public void moreAppsShowsOnlyAReadyCoinGiftAd() {
+	public void cachingSkipsReadyAdsAndMoreAppsShowsOnlyAReadyCoinGiftAd() {
 		startScene();
-		showAllStartupAds();
+		ValvorioAdManager.cacheInterstitials(AdPlacement.CoinGift);
+		// AdMob, ready since the start with the CoinGuy request, is not asked again for the CoinGift unit.
+		Assert.DoesNotContain("YOUR_ADMOB_INTERSTITIAL_ID", showAllStartupAds());
 		Assert.Equal("", shown(delegate() {
 			ValvorioAdManager.showMoreApps();
 			appington(true);

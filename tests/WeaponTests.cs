@@ -152,6 +152,15 @@ public class WeaponTests : GameTest {
 		Assert.Equal("SELECTED", label(cards[1], "Cost").text);
 		Assert.False(label(cards[0], "Cost").enabled);
 		Assert.Equal("$1000", label(cards[2], "Cost").text);
+		GameObject unlock = cards[1].transform.Find("Effects/Unlock").gameObject;
+		Assert.True(unlock.GetComponent<ParticleSystem>().isPlaying);
+
+		view.hide();
+		Assert.False(view.gameObject.activeSelf);
+		Assert.False(unlock.activeSelf);
+		Assert.All(cards, c => Assert.False(c.gameObject.activeSelf));
+		view.show();
+		Assert.All(cards, c => Assert.True(c.gameObject.activeInHierarchy));
 	}
 
 	[Fact]
@@ -200,12 +209,6 @@ public class WeaponTests : GameTest {
 		Assert.Equal("4:3", SaveManager.loadValueString("weapondata", false));
 		Assert.False(label(cards[2], "Cost").enabled);
 		Assert.False(cards[2].GetComponentInChildren<ParticleSystem>().isPlaying);
-
-		view.hide();
-		Assert.False(view.gameObject.activeSelf);
-		Assert.All(cards, c => Assert.False(c.gameObject.activeSelf));
-		view.show();
-		Assert.All(cards, c => Assert.True(c.gameObject.activeInHierarchy));
 	}
 
 	[Fact]
