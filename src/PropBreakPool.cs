@@ -135,7 +135,7 @@ public class PropBreakPool : MonoBehaviour
 
 
     /// <summary>
-    /// These instances are left active and unparented at the storage position; they are counted as
+    /// These instances are parked inactive and unparented at the storage position; they are counted as
     /// available in the queue straight away.
     /// </summary>
     private List<BreakGeneric> loadGeneric(string _name)
@@ -152,6 +152,7 @@ public class PropBreakPool : MonoBehaviour
             // would leave dead entries in the pools.
             removeDestroyComponents(_o);
             addPoolComponents(_o);
+            _o.SetActive(false);
         }
         return _elements;
     }

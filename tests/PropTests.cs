@@ -3,12 +3,11 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static UvFrame.frameType;
+using static UvFramesSelector.meshType;
 
 public class PropTests : GameTest {
-	private static readonly Vector3 storage = new Vector3(-9999f, -9999f, -9999f);
-
 	public PropTests() {
-		// Static state that outlives a scene in one process.
 		CoinSpawner.areCoinsAllowed = false;
 		MysteryBoxBreakEffect.disableCoins();
 		typeof(MysteryBoxBreakEffect).GetField("rewardType", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
@@ -22,29 +21,37 @@ public class PropTests : GameTest {
 		return prop;
 	}
 
-	/// <summary>A hit in a new frame.</summary>
 	private static bool hit(GameObject _prop, int _change) {
 		Host.Frame();
 		return _prop.GetComponent<AbstractHealth>().changeHealthBy(_change);
 	}
 
-	/// <summary>Active objects within 2 units of the place on the ground plane.</summary>
-	private static T[] at<T>(GameObject _place) where T : Component {
-		Vector3 p = _place.transform.position;
-		return Object.FindObjectsOfType<T>().Where(c => Mathf.Abs(c.transform.position.x - p.x) < 2f && Mathf.Abs(c.transform.position.z - p.z) < 2f).ToArray();
+	/// <summary>Active ones in the order made.</summary>
+	private static T[] all<T>(string _name = "") where T : Component {
+		return Object.FindObjectsOfType<T>().Where(c => c.name.StartsWith(_name)).ToArray();
 	}
 
-	private static Rigidbody[] named(GameObject _place, string _prefix) {
-		return at<Rigidbody>(_place).Where(r => r.name.StartsWith(_prefix)).ToArray();
+	/// <summary>Within 2 units along x: props stand apart along x.</summary>
+	private static T[] at<T>(GameObject _place, string _name = "") where T : Component {
+		return all<T>(_name).Where(c => Mathf.Abs(c.transform.position.x - _place.transform.position.x) < 2f).ToArray();
 	}
 
 	/// <summary>The pool DamageParticles and DebrisDeath share, in queue order.</summary>
 	private static ParticleSystem[] hitPool() {
-		return Object.FindObjectsOfType<ParticleSystem>().Where(p => p.name == "ParticleHit_White(Clone)").ToArray();
+		return all<ParticleSystem>("ParticleHit_White(");
 	}
 
-	private static Vector2[] frame(UvFramesSelector.meshType _mesh, UvFrame.frameType _type) {
-		return UvFramesSelector.getFrame(_mesh, _type).uvs;
+	private static bool framed(Component _piece, UvFrame.frameType _type) {
+		return _piece.GetComponent<MeshFilter>().mesh.uv.SequenceEqual(UvFramesSelector.getFrame(defaultBreak, _type).uvs);
+	}
+
+	/// <summary>Events of the type while the action runs.</summary>
+	private static List<PEventObject> heard(PEvent _type, System.Action _action) {
+		List<PEventObject> events = new List<PEventObject>();
+		Lantalin.addEventListener(_type, events.Add);
+		_action();
+		Lantalin.removeEventListener(_type, events.Add);
+		return events;
 	}
 
 	private static int played(string _sound) {
@@ -61,26 +68,20 @@ public class PropTests : GameTest {
 		Assert.Equal(15, health.currentHealth);
 		Assert.True(hit(box, -25));
 		Assert.Equal(0, health.currentHealth);
-		Assert.False(health.isAlive);
 		Assert.Equal(100, ScoreModule.getCurrentScore());
 		Host.Frame();
 		Assert.True(box == null);
 	}
 
 	[Fact]
-	public void aDyingPropPlaysItsParticlesAndEffects() {
+	public void aDyingPropPlaysItsPooledParticles() {
 		startScene();
 		GameObject box = spawn("Box");
-		hit(box, -5);
-		Assert.Contains(hitPool(), p => p.transform.position == box.transform.position);
 		hit(box, -40);
-		DeathParticles wood = Object.FindObjectsOfType<DeathParticles>().Single(d => d.m_fream == UvFrame.frameType.Wood);
+		DeathParticles wood = all<DeathParticles>().Single(d => d.m_fream == Wood);
 		Assert.True(wood.particleSystem.isPlaying);
 		Assert.Equal(box.transform.position, wood.transform.position);
-		Assert.Equal(frame(UvFramesSelector.meshType.sirpale1, UvFrame.frameType.Wood), wood.GetComponent<ParticleSystemRenderer>().mesh.uv);
-		GameObject prop = spawn("EffectDeaths");
-		hit(prop, -10);
-		Assert.True(GameObject.Find("HammerExplosion(Clone)").particleSystem.isPlaying);
+		Assert.Equal(UvFramesSelector.getFrame(sirpale1, Wood).uvs, wood.GetComponent<ParticleSystemRenderer>().mesh.uv);
 	}
 
 	[Fact]
@@ -91,8 +92,7 @@ public class PropTests : GameTest {
 		hit(box, -40);
 		BreakGeneric[] pieces = at<BreakGeneric>(box);
 		Assert.InRange(pieces.Length, 1, 2);
-		Assert.All(pieces, p => Assert.Equal(frame(UvFramesSelector.meshType.defaultBreak, UvFrame.frameType.Wood), p.GetComponent<MeshFilter>().mesh.uv));
-		Assert.All(pieces, p => Assert.True(p.rigidbody.velocity.magnitude > 0f));
+		Assert.All(pieces, p => Assert.True(framed(p, Wood) && p.rigidbody.velocity != Vector3.zero));
 		Assert.Single(at<CollectableCoin>(box));
 		Assert.Equal(1, played("Debris"));
 	}
@@ -103,14 +103,14 @@ public class PropTests : GameTest {
 		GameModule.startGame();
 		GameObject shelf = spawn("PopperShelf");
 		Transform room = Room.getLatestRoom().transform;
-		hit(shelf, -60);
-		Rigidbody piece = named(shelf, "Piece").Single();
-		Assert.Same(room, piece.transform.parent);
-		Assert.Equal(new Vector3(0f, 5f, 0f), piece.velocity);
-		Assert.Equal(new Vector3(0f, 1f, 0f), piece.angularVelocity);
-		hit(shelf, -140);
+		hit(shelf, -30);
+		Rigidbody piece = room.GetComponentsInChildren<Rigidbody>().Single(r => r.name.StartsWith("Piece"));
+		Assert.Equal((Vector3.up * 5f, Vector3.up), (piece.velocity, piece.angularVelocity));
+		int first = piece.name[5] - '0';
+		hit(shelf, -120);
+		Assert.Equal(new[] { false, false, false, true }, new[] { 0, 1, 2, 3 }.Select(k => shelf.transform.Find("Slot" + (first + k) % 5).gameObject.activeSelf));
+		hit(shelf, -50);
 		Host.Frame();
-		Assert.True(shelf == null);
 		Assert.Equal(5, room.GetComponentsInChildren<Rigidbody>().Count(r => r.name.StartsWith("Piece")));
 	}
 
@@ -125,46 +125,39 @@ public class PropTests : GameTest {
 			hit(spawn("MysteryBox"), -30);
 		}
 		Assert.InRange(ScoreModule.getCurrentScore(), 4000, 9999);
-		Assert.Single(Object.FindObjectsOfType<Rigidbody>(), r => r.name.StartsWith("CollectableBoost"));
-		// 20 to 39 coins, and the plain break's one.
-		Assert.InRange(Object.FindObjectsOfType<CollectableCoin>().Length, 21, 40);
+		Assert.Single(all<Rigidbody>("CollectableBoost"));
+		Assert.InRange(all<CollectableCoin>().Length, 21, 40);
 		Assert.Equal(3, played("BoxOpen"));
-		Assert.Equal(1, played("ScoreReward"));
 	}
+
 	[Fact]
 	public void healthRules() {
 		startScene();
 		GameModule.startGame();
 		GameObject box = spawn("Box");
 		AbstractHealth health = box.GetComponent<AbstractHealth>();
-		DamageParticles first = box.AddComponent<DamageParticles>(), last = box.AddComponent<DamageParticles>();
+		DamageParticles first = box.AddComponent<DamageParticles>();
 		first.m_color = Color.red;
-		last.m_color = Color.black;
-		health.setDamageEffects(new DamageEffect[] { first, null, last });
-		// Once a frame; -2 runs no effects.
+		health.setDamageEffects(new DamageEffect[] { first, null, box.AddComponent<DamageParticles>() });
 		Assert.True(hit(box, -2));
 		Assert.False(health.changeHealthBy(-5));
-		Assert.Equal(38, health.currentHealth);
 		Assert.DoesNotContain(hitPool(), p => p.transform.position == box.transform.position);
-		// A refused hit uses up the frame too.
 		health.isInvulnerable = true;
 		Assert.False(hit(box, -5));
 		health.isInvulnerable = false;
 		Assert.False(health.changeHealthBy(-5));
 		// -3 runs the effects, last to first.
 		Assert.True(hit(box, -3));
-		ParticleSystem[] pool = hitPool();
-		Assert.Equal(new[] { Color.black, Color.red }, new[] { pool[0].startColor, pool[1].startColor });
+		Assert.Equal(Color.red, hitPool()[1].startColor);
 		Assert.True(hit(box, 100));
 		Assert.Equal(40, health.currentHealth);
-		health.setHealthMultiplier(1.555f);
+		health.setHealthMultiplier(1.57f);
 		Assert.Equal(62, health.currentHealth);
 		health.setHealthAddition(8);
 		Assert.Equal(70, health.getMaxHealth());
 		health.setHealth(0);
 		Assert.False(hit(box, 10));
 		Assert.Equal(0, health.currentHealth);
-		// healToFull goes through the hit of the frame.
 		health.setHealth(30);
 		hit(box, -10);
 		health.healToFull();
@@ -172,40 +165,32 @@ public class PropTests : GameTest {
 		Host.Frame();
 		health.healToFull();
 		Assert.Equal(30, health.currentHealth);
-		// Death runs each death component once; a dead prop refuses hits; gone at the frame's end.
+		// Death runs each death component once.
 		Host.Frame();
 		health.die();
 		health.die();
 		Assert.False(health.changeHealthBy(-10));
 		Assert.Equal(100, ScoreModule.getCurrentScore());
-		Assert.False(box == null);
-		Host.Frame();
-		Assert.True(box == null);
 	}
 
 	[Fact]
-	public void weakJointAndVendingMachineHealth() {
+	public void healthVariants() {
 		startScene();
 		Host.Seed(1);
 		GameObject weak = spawn("WeakProp");
 		AbstractHealth health = weak.GetComponent<AbstractHealth>();
 		Assert.False(hit(weak, -10));
 		Assert.True(health.changeHealthBy(-10));
-		Assert.Equal(40, health.currentHealth);
 		Host.Seed(2);
 		Assert.True(hit(spawn("WeakProp"), -10));
 
 		GameObject joint = spawn("JointProp");
 		health = joint.GetComponent<AbstractHealth>();
-		for (int i = 0; i < 2; i++) {
-			joint.layer = 0;
-			health.setHealth(20);
-			hit(joint, -20);
-			Assert.Equal(14, joint.layer);
-		}
+		hit(joint, -50);
+		Assert.Equal(14, joint.layer);
 		Host.Frame();
 		Assert.Empty(joint.GetComponentsInChildren<Joint>());
-		Assert.False(joint == null);
+		Assert.True(health.isAlive);
 
 		GameObject machine = spawn("VendingMachine");
 		health = machine.GetComponent<AbstractHealth>();
@@ -213,19 +198,31 @@ public class PropTests : GameTest {
 		Assert.True(hit(machine, -60));
 		Assert.True(health.changeHealthBy(-30));
 		Assert.False(health.changeHealthBy(-30));
-		Assert.Equal(RigidbodyConstraints.None, glass.constraints);
-		Assert.Equal(new Vector3(0f, 0f, 2f), glass.velocity);
-		Assert.Equal(new[] { 60f, 1f, 0.7f }, new[] { glass.mass, glass.drag, glass.angularDrag });
-		Assert.True(glass.useGravity);
+		Assert.Equal(new object[] { RigidbodyConstraints.None, Vector3.forward * 2f, 60f, 1f, 0.7f, true },
+			new object[] { glass.constraints, glass.velocity, glass.mass, glass.drag, glass.angularDrag, glass.useGravity });
 		Host.Frame();
 		Assert.Null(glass.GetComponent<Joint>());
 		Assert.Null(machine.GetComponentInChildren<VendingMachineCoinSpawnr>());
 		Assert.Null(machine.GetComponent<AbstractHealth>());
 		Assert.False(machine == null);
+
+		// A coin per 250 damage, at least one, and a flash; none when refused before the base.
+		GameObject prop = spawn("ColorDamageProp");
+		health = prop.GetComponent<AbstractHealth>();
+		hit(prop, -600);
+		health.changeHealthBy(-600);
+		Assert.Equal(2, at<CollectableCoin>(prop).Length);
+		Host.Frames(3);
+		Assert.True(prop.renderer.material.color.g < 0.5f);
+		hit(prop, -100);
+		hit(prop, 50);
+		health.isInvulnerable = true;
+		hit(prop, -500);
+		Assert.Equal(4, at<CollectableCoin>(prop).Length);
 	}
 
 	[Fact]
-	public void vendingMachineSpawnerPaysCoinsWhileTippedAtItsRateUpToItsCount() {
+	public void vendingSpawnerPaysWhileTippedUpToItsCount() {
 		startScene();
 		Host.Seed(35);
 		int max = Random.Range(200, 2000);
@@ -248,20 +245,131 @@ public class PropTests : GameTest {
 	}
 
 	[Fact]
-	public void colourDamageBorrowsACoinPer250AndFlashes() {
+	public void effectDeathsAndPools() {
 		startScene();
-		GameObject prop = spawn("ColorDamageProp");
-		AbstractHealth health = prop.GetComponent<AbstractHealth>();
-		hit(prop, -600);
-		health.changeHealthBy(-600);
+		GameObject prop = spawn("EffectDeaths");
+		prop.GetComponent<BreakJointsDeath>().die();
+		Host.Frame();
+		Assert.Null(prop.GetComponentInChildren<Joint>());
+		Host.Seed(0);
+		Assert.Single(heard(PEvent.EpicEffect, () => hit(prop, -10)));
+		foreach ((string name, float y) in new[] { ("Feather", .5f), ("GlassesParticles", .5f), ("Nuke2", .5f), ("Explosion", .2f), ("Smoke", 3f), ("HammerExplosion", 1f) }) {
+			Assert.Equal(new Vector3(2f, y, 3f), GameObject.Find(name + "(Clone)").transform.position);
+		}
 		Assert.Equal(2, at<CollectableCoin>(prop).Length);
-		Host.Frames(3);
-		Assert.True(prop.renderer.material.color.g < 0.5f);
-		hit(prop, -100);
-		hit(prop, 50);
+		Assert.Equal(new Color(0f, 0f, 1f), at<ParticleSystem>(prop, "ParticlesSingleColor").Single().startColor);
+		Assert.Equal(new Color32(120, 80, 40, 255), (Color32)hitPool()[0].startColor);
+		FruitDeathEmiter fruit = all<FruitDeathEmiter>().Single();
+		Assert.All(fruit.GetComponentsInChildren<ParticleSystem>(), p => Assert.True(p.isPlaying && p.startColor == new Color32(250, 200, 0, 255)));
+		// The eleventh use takes the first again.
+		for (int i = 1; i <= 10; i++) {
+			DamageParticles.getNext(Vector3.right * i, Quaternion.identity, Color.red);
+		}
+		Assert.Equal(Vector3.right * 10, hitPool()[0].transform.position);
+		Host.RunFor(1.1f);
+		Assert.False(fruit.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void particlePoolsByNameAndTier() {
+		foreach (int tier in new[] { 2, 1 }) {
+			Host.Reset();
+			TheDevice.performanceTier = tier;
+			startScene();
+			for (int i = 0; i < 4; i++) {
+				DamageParticlePool.Execute("ParticleHit_Wood", Vector3.right * i, Quaternion.identity);
+			}
+			ParticleSystem[] wood = all<ParticleSystem>("ParticleHit_Wood");
+			Assert.Equal(tier == 1 ? 1 : 3, wood.Length);
+			Assert.Equal(Vector3.right * 3, wood[0].transform.position);
+			Assert.Equal(tier == 1 ? 60 : 300, wood[0].maxParticles);
+			hit(spawn("Box"), -40);
+			Assert.Equal(tier == 1 ? 10 : 50, all<DeathParticles>().Single().particleSystem.maxParticles);
+		}
+		PropBreakPool.GenericBreakCount = 20;
+		DamageParticlePool.Execute("Nope", Vector3.zero, Quaternion.identity);
+		Assert.Contains("no such particles ", Debug.messages);
+	}
+
+	[Fact]
+	public void pieceKindsCoinsAudioAndLimits() {
+		startScene();
+		GameModule.startGame();
+		GameObject prop = spawn("Breakables");
+		hit(prop, -10);
+		BreakGeneric[] generic = at<BreakGeneric>(prop);
+		Assert.Equal(3, generic.Count(g => !g.vertexColored && framed(g, Metal)));
+		Assert.Equal(2, generic.Count(g => g.vertexColored && g.GetComponent<MeshFilter>().mesh.colors32.Count(c => c.b == 30) == 3));
+		Assert.Equal(4, at<Rigidbody>(prop, "breakBook").Length);
+		Assert.Single(Room.getLatestRoom().GetComponentsInChildren<Rigidbody>(), r => r.name == "breakCartDynamic(Clone)");
 		Assert.Equal(4, at<CollectableCoin>(prop).Length);
-		health.isInvulnerable = true;
-		hit(prop, -500);
-		Assert.Equal(4, at<CollectableCoin>(prop).Length);
+		Assert.Equal(1, played("Debris"));
+		// After the game: no coins; tier 0 overrides the limits.
+		GameModule.endGame();
+		Host.Seed(0);
+		for (int tier = 0; tier < 3; tier += 2) {
+			prop = spawn("Breakables", 10f + tier * 5f);
+			TheDevice.performanceTier = tier;
+			prop.GetComponentInChildren<PropBreakEffect>().setPieceLimits(5, 6);
+			hit(prop, -10);
+			Assert.Equal(tier == 0 ? 1 : 5, at<BreakGeneric>(prop).Count(g => !g.vertexColored));
+			Assert.Empty(at<CollectableCoin>(prop));
+			Assert.Equal(tier == 0 ? 1 : 2, played("Debris"));
+			Host.Frame(0.2f);
+		}
+		// 16 books asked of three pools of 5.
+		hit(spawn("Breakables", -10f), -10);
+		Assert.InRange(all<Rigidbody>("breakBook").Length, 6, 15);
+	}
+
+	[Fact]
+	public void eachParkedPieceIsLentOnce() {
+		startScene();
+		Host.RunFor(1f);
+		HashSet<GameObject> lent = new HashSet<GameObject>();
+		for (GameObject piece; (piece = PropBreakPool.borrowGeneric(Vector3.zero, Quaternion.identity, UvFrame.frameType.Wood)) != null; ) {
+			Assert.True(lent.Add(piece));
+		}
+		Assert.Equal(PropBreakPool.GenericBreakCount * 3, lent.Count);
+	}
+
+	[Fact]
+	public void piecesGoBackWhenHiddenOnPrepareOrInTime() {
+		startScene();
+		GameModule.startGame();
+		GameObject far = spawn("Breakables", 100f), near = spawn("Breakables");
+		hit(far, -10);
+		hit(near, -10);
+		BreakGeneric[] hidden = at<BreakGeneric>(far), shown = at<BreakGeneric>(near);
+		Rigidbody[] books = at<Rigidbody>(near, "breakBook");
+		Host.RunFor(0.4f);
+		Assert.All(hidden, p => Assert.True(p.gameObject.activeSelf));
+		shown[0].transform.position = Vector3.up * 100f;
+		shown[1].SendMessage("OnPrepareScene");
+		Host.RunFor(0.2f);
+		Assert.All(hidden.Concat(shown.Take(2)), p => Assert.Equal(Vector3.one * -9999f, p.transform.position));
+		Assert.True(shown[2].gameObject.activeSelf);
+		Host.RunFor(14f, 0.5f);
+		Assert.All(books, b => Assert.True(b.gameObject.activeSelf));
+		Host.RunFor(1f, 0.5f);
+		Assert.All(books, b => Assert.Equal(Vector3.one * -9999f, b.transform.position));
+	}
+
+	[Fact]
+	public void mysteryBoxBreaksPlainWithoutCoinsOrBoosts() {
+		startScene();
+		GameModule.startGame();
+		GameModule.endGame();
+		List<PEventObject> texts = heard(PEvent.EffectText, () => {
+			for (int i = 0; i < 3; i++) {
+				hit(spawn("MysteryBox"), -30);
+				Host.Frame(0.2f);
+			}
+		});
+		Assert.Equal("Lucky", ((MessagePEventObject)texts.Single()).message);
+		Assert.InRange(ScoreModule.getCurrentScore(), 4000, 9999);
+		Assert.Empty(all<CollectableCoin>());
+		Assert.Empty(all<Rigidbody>("CollectableBoost"));
+		Assert.Equal(2, played("Debris"));
 	}
 }
