@@ -1,19 +1,14 @@
 using System;
-using UnityEngine;
 
 /// <summary>
-/// A pooled coin that bounces: collecting it credits its value and returns it to the pool.
+/// A pooled coin that bounces; it tells its own listeners when collected.
 /// </summary>
-public class CollectableBouncyCoin : MonoBehaviour {
-	public static event Action<int> coinPickedUp;
+public class CollectableBouncyCoin : CollectableCoin {
+	public static new event Action<int> coinPickedUp;
 
-	public int value = 1;
-
-	public void collect() {
-		CoinModule.addCoins(value);
+	protected override void tellPickedUp() {
 		if (coinPickedUp != null) {
 			coinPickedUp(value);
 		}
-		PropBreakPool.returnToPool(gameObject);
 	}
 }

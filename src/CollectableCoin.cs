@@ -11,9 +11,13 @@ public class CollectableCoin : MonoBehaviour {
 
 	public void collect() {
 		CoinModule.addCoins(value);
+		tellPickedUp();
+		PropBreakPool.returnToPool(gameObject);
+	}
+
+	protected virtual void tellPickedUp() {
 		if (coinPickedUp != null) {
 			coinPickedUp(value);
 		}
-		PropBreakPool.returnToPool(gameObject);
 	}
 }

@@ -424,7 +424,7 @@ namespace UnityEngine {
 		internal static IEnumerable<FieldInfo> serializedFields(Type _type) {
 			for (Type t = _type; t != null && t != typeof(object); t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.IsInitOnly || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) {
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType)) {
 						continue;
 					}
 					if (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) {
