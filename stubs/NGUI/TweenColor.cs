@@ -6,14 +6,9 @@ public class TweenColor : UITweener {
 	public Color to = Color.white;
 
 	public static TweenColor Begin(GameObject _go, float _duration, Color _color) {
-		TweenColor tween = _go.GetComponent<TweenColor>();
-		if (tween == null) {
-			tween = _go.AddComponent<TweenColor>();
-		}
+		TweenColor tween = begin<TweenColor>(_go, _duration);
 		tween.from = _go.renderer.material.color;
 		tween.to = _color;
-		tween.duration = _duration;
-		tween.restart();
 		return tween;
 	}
 

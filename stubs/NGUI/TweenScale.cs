@@ -6,14 +6,9 @@ public class TweenScale : UITweener {
 	public Vector3 to = Vector3.one;
 
 	public static TweenScale Begin(GameObject _go, float _duration, Vector3 _scale) {
-		TweenScale tween = _go.GetComponent<TweenScale>();
-		if (tween == null) {
-			tween = _go.AddComponent<TweenScale>();
-		}
+		TweenScale tween = begin<TweenScale>(_go, _duration);
 		tween.from = _go.transform.localScale;
 		tween.to = _scale;
-		tween.duration = _duration;
-		tween.restart();
 		return tween;
 	}
 

@@ -7,10 +7,16 @@ public abstract class UITweener : MonoBehaviour {
 
 	private float elapsed;
 
-	/// <summary>Starts again from the beginning and enables the tween.</summary>
-	protected void restart() {
-		elapsed = 0f;
-		enabled = true;
+	/// <summary>The object's tween of this kind (added when missing), restarted over the duration.</summary>
+	protected static T begin<T>(GameObject _go, float _duration) where T : UITweener {
+		T tween = _go.GetComponent<T>();
+		if (tween == null) {
+			tween = _go.AddComponent<T>();
+		}
+		tween.duration = _duration;
+		tween.elapsed = 0f;
+		tween.enabled = true;
+		return tween;
 	}
 
 	protected void Update() {
