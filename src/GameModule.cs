@@ -25,6 +25,14 @@ public class GameModule : MonoBehaviour {
 			Destroy(player);
 		}
 
+		// Prepares the scene: pooled pieces and coins go back, then the last game's rooms go.
+		foreach (Transform sceneObject in FindObjectsOfType<Transform>()) {
+			sceneObject.SendMessage("OnPrepareScene");
+		}
+		foreach (Room oldRoom in FindObjectsOfType<Room>()) {
+			Destroy(oldRoom.gameObject);
+		}
+
 		GameObject roomObject = Instantiate(Room.getRandomPrefab(), Vector3.zero, Quaternion.identity) as GameObject;
 		Room firstRoom = roomObject.GetComponent<Room>();
 		firstRoom.silentSetup(true);

@@ -257,8 +257,11 @@ public class PropTests : GameTest {
 			Assert.Equal(new Vector3(2f, y, 3f), GameObject.Find(name + "(Clone)").transform.position);
 		}
 		Assert.Equal(2, at<CollectableCoin>(prop).Length);
-		Assert.Equal(new Color(0f, 0f, 1f), at<ParticleSystem>(prop, "ParticlesSingleColor").Single().startColor);
+		ParticleSystem single = at<ParticleSystem>(prop, "ParticlesSingleColor").Single();
+		Assert.Equal(new Color(0f, 0f, 1f), single.startColor);
 		Assert.Equal(new Color32(120, 80, 40, 255), (Color32)hitPool()[0].startColor);
+		Host.Frame();
+		Assert.True(single.isPlaying && hitPool()[0].isPlaying);
 		FruitDeathEmiter fruit = all<FruitDeathEmiter>().Single();
 		Assert.All(fruit.GetComponentsInChildren<ParticleSystem>(), p => Assert.True(p.isPlaying && p.startColor == new Color32(250, 200, 0, 255)));
 		// The eleventh use takes the first again.
@@ -266,6 +269,10 @@ public class PropTests : GameTest {
 			DamageParticles.getNext(Vector3.right * i, Quaternion.identity, Color.red);
 		}
 		Assert.Equal(Vector3.right * 10, hitPool()[0].transform.position);
+		GameObject box = spawn("Box", -10f);
+		hit(box, -3);
+		Host.Frame();
+		Assert.True(at<ParticleSystem>(box, "ParticleHit_White(").Single().isPlaying);
 		Host.RunFor(1.1f);
 		Assert.False(fruit.gameObject.activeSelf);
 	}

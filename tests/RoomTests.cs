@@ -62,6 +62,33 @@ public class RoomTests : GameTest {
 	}
 
 	[Fact]
+	public void aNewGamePreparesTheSceneAndLeavesOnlyItsRooms() {
+		startScene();
+		pack("Mall").SetState(RoomPackData.RoomPackState.Selected);
+		GameModule.startGame();
+		Host.Frame();
+		GameObject piece = PropBreakPool.borrowGeneric(Vector3.zero, Quaternion.identity, UvFrame.frameType.Wood);
+		GameModule.endGame();
+		GameModule.startGame();
+		Host.Frame();
+		Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<Room>().Length);
+		Assert.False(piece.activeSelf);
+		Assert.Equal(Vector3.one * -9999f, piece.transform.position);
+
+		int broken = 0;
+		Action<BaseProp> onBroken = delegate { broken++; };
+		BaseProp.PropDestroyed += onBroken;
+		Weapon weapon = GameModule.player.GetComponentInChildren<Weapon>();
+		for (int swing = 0; swing < 4; swing++) {
+			weapon.Attack();
+			Host.RunFor(1.5f);
+		}
+		BaseProp.PropDestroyed -= onBroken;
+		Assert.Equal(3, broken);
+		Assert.Equal(440, ScoreModule.getCurrentScore());
+	}
+
+	[Fact]
 	public void anEnteredRoomBringsInItsPropsAndTellsItsListeners() {
 		startScene();
 		Room room = build("NewRoomLoaderFolder/Office/OfficeRoom1");
