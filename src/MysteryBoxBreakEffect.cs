@@ -120,9 +120,7 @@ public class MysteryBoxBreakEffect : PropBreakEffect
 			Lantalin.dispatchEvent(new MessagePEventObject(PEvent.EffectAudio, openBoxAudio));
 			Vector3 _startPosition = transform.position + Vector3.up * 7.5f;
 			Vector3 _position = _startPosition + UnityEngine.Random.insideUnitSphere;
-			// The dropped prefab is picked from boostNameArray, separately from the type that was
-			// checked.
-			GameObject _boost = T3D.instantiateRaw(boostNameArray[UnityEngine.Random.Range(0, boostNameArray.Length)], _position, Quaternion.identity);
+			GameObject _boost = T3D.instantiateRaw(boostPaths[_selectedType], _position, Quaternion.identity);
 			
 			_boost.rigidbody.AddExplosionForce(40, _startPosition + UnityEngine.Random.onUnitSphere + UnityEngine.Vector3.right * UnityEngine.Random.Range(-10,10), UnityEngine.Random.Range(10f, 20f), 1f);
 			_boost.rigidbody.AddRelativeTorque(new Vector3(UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f)) * UnityEngine.Random.Range(5f, 50f), ForceMode.Acceleration);

@@ -20,6 +20,11 @@ public class VendingMachineDeath : AbstractHealth
 	/// </summary>
 	public override void die()
 	{
+		if (!isAlive)
+		{
+			return;
+		}
+		isAlive = false;
 		for (int i = 0; i < myJoints.Length; i++)
 		{
 			Joint joint = myJoints[i];
@@ -42,8 +47,8 @@ public class VendingMachineDeath : AbstractHealth
 
 	public override bool changeHealthBy(int _change, bool _damageTypeAllowsAddingToFrenzyBuildUpAtDeath = true)
 	{
-		// This skips the base's per-frame, invulnerability and alive checks. Every hit at zero
-		// health calls die again.
+		// This skips the base's per-frame, invulnerability and alive checks. A hit at zero health
+		// calls die, which runs only once.
 		currentHealth += _change;
 		currentHealth = Mathf.Clamp(currentHealth, 0, maxHealth);
 		if (currentHealth <= 0)

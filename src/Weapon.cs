@@ -98,8 +98,8 @@ public class Weapon: MonoBehaviour {
 		StarMode.BonusSizeEnded   += onSuperSizeEnd;
 		GameModule.gameEnded += AbortAttack;
 
-		// Outside the normal game mode damage is scaled to 80%. Star mode later overwrites this
-		// with 3.0 and then 1.0, so the reduction does not come back after a bonus ends.
+		// Outside the normal game mode damage is scaled to 80%. Star mode overwrites this with 3.0
+		// and restores it when the bonus ends.
 		if( Lantalin.gameMode != GameMode.Normal ) {
 			damageMultiplier = 0.8f;
 		}
@@ -124,7 +124,7 @@ public class Weapon: MonoBehaviour {
 	 * Star mode ended: restore the damage.
 	 */
 	private void onSuperSizeEnd() {
-		damageMultiplier = 1.0f;
+		damageMultiplier = Lantalin.gameMode != GameMode.Normal ? 0.8f : 1.0f;
 	}
 
 	/*
@@ -144,6 +144,7 @@ public class Weapon: MonoBehaviour {
 		// by a fresh instance, so this should be called once per weapon.
 		foreach( Attack a in attacks ) {
 			GameObject damageHelper = new GameObject( "Helper" );
+			damagePoints.Add( damageHelper );
 			damageHelper.transform.localEulerAngles = new Vector3( 0.0f, 0.0f, 0.0f );
 
 			if( a.damagePoint != null ) {

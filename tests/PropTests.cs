@@ -198,6 +198,7 @@ public class PropTests : GameTest {
 		Assert.True(hit(machine, -60));
 		Assert.True(health.changeHealthBy(-30));
 		Assert.False(health.changeHealthBy(-30));
+		Assert.False(health.changeHealthBy(-30));
 		Assert.Equal(new object[] { RigidbodyConstraints.None, Vector3.forward * 2f, 60f, 1f, 0.7f, true },
 			new object[] { glass.constraints, glass.velocity, glass.mass, glass.drag, glass.angularDrag, glass.useGravity });
 		Host.Frame();
@@ -378,5 +379,13 @@ public class PropTests : GameTest {
 		Assert.Empty(all<CollectableCoin>());
 		Assert.Empty(all<Rigidbody>("CollectableBoost"));
 		Assert.Equal(2, played("Debris"));
+
+		// Only a boost with uses drops, and as its own prefab.
+		SaveManager.saveValue(DataKeys.getKeyForBoostUsesCount(BoostType.ExtraTime), 1);
+		for (int i = 0; i < 12; i++) {
+			hit(spawn("MysteryBox"), -30);
+		}
+		Assert.NotEmpty(all<Rigidbody>("CollectableBoost"));
+		Assert.All(all<Rigidbody>("CollectableBoost"), b => Assert.StartsWith("CollectableBoostHourGlass", b.name));
 	}
 }

@@ -65,6 +65,12 @@ public class WeaponTests : GameTest {
 		Host.RunFor(1.1f);
 		Assert.Equal(880, centre.currentHealth);
 		Assert.Equal(960, edge.currentHealth);
+		// The 0.8 of the mode comes back when a star bonus ends.
+		StarMode.startBonus(1f);
+		Host.RunFor(1.5f);
+		weapon.Attack();
+		Host.RunFor(1.1f);
+		Assert.Equal(840, centre.currentHealth);
 	}
 
 	[Fact]
