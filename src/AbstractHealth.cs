@@ -168,8 +168,8 @@ public abstract class AbstractHealth : MonoBehaviour
 		}
 	}
 
-	public virtual void setInvulrable(bool _isInvulrable)
+	public virtual void setInvulnerable(bool _isInvulnerable)
 	{
-		isInvulnerable = _isInvulrable;
+		isInvulnerable = _isInvulnerable;
 	}
 }

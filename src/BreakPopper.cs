@@ -34,7 +34,7 @@ public class BreakPopper : MonoBehaviour {
 	private int startIndex = -1;
 
 	public void popBreak(){
-		int _index = getindex();
+		int _index = getNextIndex();
 		if(_index >= 0){
 			spawn(_index);
 		}
@@ -46,7 +46,7 @@ public class BreakPopper : MonoBehaviour {
 		}
 	}
 
-	private int getindex(){
+	private int getNextIndex(){
 		if(spawnCount < positionTargets.Length ){
 			if (startIndex < 0)
 			{

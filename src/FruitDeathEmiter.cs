@@ -9,7 +9,7 @@ public class FruitDeathEmiter : MonoBehaviour
 {
 	private const string path = "Effects/DeathParticles/FruitSplashSystem";
 
-	private static Queue<FruitDeathEmiter> emiters;
+	private static Queue<FruitDeathEmiter> emitters;
 
 	private ParticleSystem[] systems;
 
@@ -69,21 +69,21 @@ public class FruitDeathEmiter : MonoBehaviour
 		}
 	}
 
-	public static void ExecuteEffect(Vector3 _position, Quaternion _roation, Color32 _color)
+	public static void ExecuteEffect(Vector3 _position, Quaternion _rotation, Color32 _color)
 	{
 		FruitDeathEmiter next = getNext();
 		next.transform.position = _position;
-		next.transform.rotation = _roation;
+		next.transform.rotation = _rotation;
 		next.Execute(_color);
 	}
 
 	public static void initPool(int count)
 	{
-		emiters = new Queue<FruitDeathEmiter>();
+		emitters = new Queue<FruitDeathEmiter>();
 		GameObject[] array = ResourcesHelper.LoadAndInstantiateMany("Effects/DeathParticles/FruitSplashSystem", count);
 		foreach (GameObject obj in array)
 		{
-			emiters.Enqueue(obj.GetComponent<FruitDeathEmiter>());
+			emitters.Enqueue(obj.GetComponent<FruitDeathEmiter>());
 		}
 	}
 
@@ -93,13 +93,13 @@ public class FruitDeathEmiter : MonoBehaviour
 	/// </summary>
 	private static FruitDeathEmiter getNext()
 	{
-		FruitDeathEmiter fruitDeathEmiter = emiters.Dequeue();
-		emiters.Enqueue(fruitDeathEmiter);
+		FruitDeathEmiter fruitDeathEmiter = emitters.Dequeue();
+		emitters.Enqueue(fruitDeathEmiter);
 		return fruitDeathEmiter;
 	}
 
 	public static void clearPool()
 	{
-		emiters = null;
+		emitters = null;
 	}
 }

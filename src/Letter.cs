@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class Letter : MonoBehaviour {
-	public static readonly Vector3 LETTER__LOCAL_SCALE = Vector3.one;
+	public static readonly Vector3 LETTER_LOCAL_SCALE = Vector3.one;
 
 	[SerializeField] private GameObject highlight;
 

@@ -14,7 +14,7 @@ public class LetterAnimations : MonoBehaviour
 	public GameObject RaysRoot;
 	
 	//! Transform component of RaysRoot
-	private Transform raystransform;
+	private Transform raysTransform;
 	
 	//! Root object of the letter
 	public GameObject LetterRoot;
@@ -37,7 +37,7 @@ public class LetterAnimations : MonoBehaviour
 		}
 		else
 		{
-			raystransform = RaysRoot.transform;	
+			raysTransform = RaysRoot.transform;	
 		}
 		createHashtable();
 	}
@@ -71,6 +71,6 @@ public class LetterAnimations : MonoBehaviour
 			return;
 		}
 		// Scaled by frame time, this gives 60 degrees per second about z.
-		raystransform.Rotate(direction*Time.deltaTime);	
+		raysTransform.Rotate(direction*Time.deltaTime);	
 	}
 }

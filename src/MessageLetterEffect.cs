@@ -60,7 +60,7 @@ public class MessageLetterEffect : MonoBehaviour
 	public void Slam(GameObject _letter, float duration)
 	{
 		// The target comes from the shared letter scale constant, not the object's current scale.
-		TweenScale tween = TweenScale.Begin(_letter, duration, Letter.LETTER__LOCAL_SCALE*1.1F);
+		TweenScale tween = TweenScale.Begin(_letter, duration, Letter.LETTER_LOCAL_SCALE*1.1F);
 		// Set after Begin so the tween starts from zero whatever the current scale.
 		tween.from = Vector3.zero;
 		AnimationCurve anim = ValvorioCurves.getCurve(ValvorioCurves.ValvorioCurve.slamIn);

@@ -21,7 +21,7 @@ public class MysteryBoxBreakEffect : PropBreakEffect
 	private const int minRewardScore = 4000;
 	private const int maxRewardScore = 10000;
 
-	private const string rewardmessageScore = "Lucky";
+	private const string scoreRewardMessage = "Lucky";
 
 	/// <summary>
 	/// Shared by all boxes so the four outcomes are spread evenly over many boxes.
@@ -75,7 +75,7 @@ public class MysteryBoxBreakEffect : PropBreakEffect
 		Lantalin.dispatchEvent(new MessagePEventObject(PEvent.EffectAudio, openBoxAudio));
 		Lantalin.dispatchEvent(new MessagePEventObject(PEvent.EffectAudio, scoreRewardEffextAudio));
 		// Int Range, so the bonus is 4000 to 9999.
-		GameScores.specialScoreBonus(UnityEngine.Random.Range(minRewardScore, maxRewardScore), rewardmessageScore);
+		GameScores.specialScoreBonus(UnityEngine.Random.Range(minRewardScore, maxRewardScore), scoreRewardMessage);
 	}
 
 	private void spawnCoins()

@@ -20,7 +20,7 @@ public class ParticleSweep : MonoBehaviour {
 		unlockEffect.Play();
 	}
 
-	public void killUnlockEfect() {
+	public void killUnlockEffect() {
 		unlockEffect.Stop();
 		unlockEffect.gameObject.SetActive(false);
 	}

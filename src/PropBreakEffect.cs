@@ -64,7 +64,7 @@ public class PropBreakEffect : AbstractDeath {
 
 	static float nextAllowedTimeStep = 0.1f;
 
-	public static void setMinimumTimeForDeprisAudio(float _minTime){
+	public static void setMinimumTimeForDebrisAudio(float _minTime){
 		nextAllowedTimeStep = _minTime;
 	}
 

@@ -74,7 +74,7 @@ public class PropTutorialTargetable:MonoBehaviour
 			// targeted.
 			case PropType.FireExtinguisher:
 			AbstractHealth ah = this.gameObject.GetComponent<AbstractHealth>();
-			ah.setInvulrable(true);
+			ah.setInvulnerable(true);
 			break;
 			default:
 			AbstractHealth ah2 = this.gameObject.GetComponent<AbstractHealth>();
@@ -122,7 +122,7 @@ public class PropTutorialTargetable:MonoBehaviour
 			break;
 			case PropType.FireExtinguisher:
 			AbstractHealth ah = this.gameObject.GetComponent<AbstractHealth>();
-			ah.setInvulrable(false);
+			ah.setInvulnerable(false);
 			break;
 		}
     }

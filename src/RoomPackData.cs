@@ -120,12 +120,12 @@ public class RoomPackData : MonoBehaviour
     {
         string folder = "NewRoomLoaderFolder/" + _data.getFolderName();
         GameObject[] prefs = Resources.LoadAll<GameObject>(folder);
-        string[] roomnames = new string[prefs.Length];
+        string[] roomNames = new string[prefs.Length];
         for (int i = 0; i < prefs.Length; i++)
         {
-            roomnames[i] = prefs[i].name;
+            roomNames[i] = prefs[i].name;
         }
-        _data.rooms = roomnames;
+        _data.rooms = roomNames;
     }
     
     private static int compareName(RoomPackData _x, RoomPackData _y)

@@ -8,7 +8,7 @@ public class VendingMachineCoinSpawnr:MonoBehaviour
     private int count;
 	
     [SerializeField] private Transform targetTransform;
-    private float lastSpawnded;
+    private float lastSpawnTime;
     private float minMagnitude = 0.3f;
     
     
@@ -24,9 +24,9 @@ public class VendingMachineCoinSpawnr:MonoBehaviour
         if (targetTransform.position.y - transform.position.y > minMagnitude)
         {
             // At most one coin per 0.02 seconds, and no more than one per frame.
-            if (lastSpawnded + minDelay < Time.time)
+            if (lastSpawnTime + minDelay < Time.time)
             {
-                lastSpawnded = Time.time;
+                lastSpawnTime = Time.time;
                 GameObject go = PropBreakPool.borrowCoin(transform.position, Quaternion.identity);
                 go.rigidbody.AddForce(transform.forward * Random.Range(5f, 30f), ForceMode.Impulse);
                 Vector3 torqueWorld = transform.InverseTransformDirection(Random.onUnitSphere * 1f);

@@ -57,7 +57,7 @@ public class WeaponCard : MonoBehaviour {
 	}
 
 	public void hide() {
-		particleEffects.killUnlockEfect();
+		particleEffects.killUnlockEffect();
 		NGUITools.SetActive(this.gameObject, false);
 	}
 
