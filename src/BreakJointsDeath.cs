@@ -8,10 +8,10 @@ public class BreakJointsDeath : AbstractDeath
 {
 	public override void die()
 	{
-		Joint[] componentsInChildren = base.gameObject.GetComponentsInChildren<Joint>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Joint[] joints = base.gameObject.GetComponentsInChildren<Joint>();
+		for (int i = 0; i < joints.Length; i++)
 		{
-			UnityEngine.Object.Destroy(componentsInChildren[i]);
+			UnityEngine.Object.Destroy(joints[i]);
 		}
 	}
 }

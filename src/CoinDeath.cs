@@ -24,9 +24,9 @@ public class CoinDeath : AbstractDeath
 		for (int i = 0; i < coinCount; i++)
 		{
 			Vector3 position = origin + UnityEngine.Random.insideUnitSphere * 2f;
-			GameObject gameObject = PropBreakPool.borrowCoin(position, Quaternion.identity);
-			gameObject.rigidbody.AddExplosionForce(100f, origin, UnityEngine.Random.Range(10f, 20f), 1f);
-			gameObject.rigidbody.AddRelativeTorque(new Vector3(UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f)) * UnityEngine.Random.Range(5f, 100f), ForceMode.Acceleration);
+			GameObject coin = PropBreakPool.borrowCoin(position, Quaternion.identity);
+			coin.rigidbody.AddExplosionForce(100f, origin, UnityEngine.Random.Range(10f, 20f), 1f);
+			coin.rigidbody.AddRelativeTorque(new Vector3(UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f)) * UnityEngine.Random.Range(5f, 100f), ForceMode.Acceleration);
 		}
 	}
 }

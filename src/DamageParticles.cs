@@ -25,11 +25,8 @@ public class DamageParticles : DamageEffect
 	public void explodeParticles()
 	{
 		Vector3 position = base.transform.position;
-		Quaternion rotation = base.transform.rotation;
-		position = base.transform.position;
-		rotation = base.transform.rotation;
 		position.y += positionYFix;
-		getNext(position, rotation, m_color);
+		getNext(position, base.transform.rotation, m_color);
 	}
 
 	public static void clearPool()
@@ -40,10 +37,9 @@ public class DamageParticles : DamageEffect
 	public static void initPool(int count)
 	{
 		pool = new Queue<ParticleSystem>();
-		GameObject[] array = ResourcesHelper.LoadAndInstantiateMany(path, count);
-		foreach (GameObject obj in array)
+		foreach (GameObject instance in ResourcesHelper.LoadAndInstantiateMany(path, count))
 		{
-			pool.Enqueue(obj.GetComponent<ParticleSystem>());
+			pool.Enqueue(instance.GetComponent<ParticleSystem>());
 		}
 	}
 

@@ -34,8 +34,7 @@ public class DamageParticlePool : MonoBehaviour
 		poolParent.transform.position = storagePosition;
 		instance = this;
 		pools = new Dictionary<string, Queue<ParticleSystem>>();
-		GameObject[] array = Resources.LoadAll<GameObject>(poolsPath);
-		foreach (GameObject prefab in array)
+		foreach (GameObject prefab in Resources.LoadAll<GameObject>(poolsPath))
 		{
 			addItem(prefab);
 		}
@@ -43,18 +42,17 @@ public class DamageParticlePool : MonoBehaviour
 
 	private void addItem(GameObject _prefab)
 	{
-		GameObject prefab = _prefab;
 		// Pools are keyed by prefab name. Two prefabs with the same name would make Add throw.
 		pools.Add(_prefab.name, new Queue<ParticleSystem>(poolSize));
 		for (int i = 0; i < poolSize; i++)
 		{
-			GameObject gameObject = InstantiateElement(prefab);
-			gameObject.transform.parent = poolParent.transform;
-			gameObject.transform.position = storagePosition;
-			ParticleSystem component = gameObject.GetComponent<ParticleSystem>();
-			component.maxParticles = maxParticles;
-			pools[_prefab.name].Enqueue(component);
-			gameObject.gameObject.SetActive(false);
+			GameObject clone = InstantiateElement(_prefab);
+			clone.transform.parent = poolParent.transform;
+			clone.transform.position = storagePosition;
+			ParticleSystem particles = clone.GetComponent<ParticleSystem>();
+			particles.maxParticles = maxParticles;
+			pools[_prefab.name].Enqueue(particles);
+			clone.SetActive(false);
 		}
 	}
 
@@ -65,15 +63,14 @@ public class DamageParticlePool : MonoBehaviour
 
 	private GameObject LoadPrefab(string name)
 	{
-		GameObject gameObject = (GameObject)Resources.Load(poolsPath + name);
-		return gameObject;
+		return (GameObject)Resources.Load(poolsPath + name);
 	}
 
 	private GameObject InstantiateElement(GameObject prefab)
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(prefab, storagePosition, Quaternion.identity);
-		gameObject.name = prefab.name;
-		return gameObject;
+		GameObject clone = (GameObject)UnityEngine.Object.Instantiate(prefab, storagePosition, Quaternion.identity);
+		clone.name = prefab.name;
+		return clone;
 	}
 
 	public static void Execute(string name, Vector3 position, Quaternion _rotation)

@@ -16,13 +16,13 @@ public class DeathParticles : MonoBehaviour
 	public void setFrame(UvFrame.frameType _frame, int maxCount = 0)
 	{
 		m_fream = _frame;
-		ParticleSystemRenderer componentInChildren = base.gameObject.GetComponentInChildren<ParticleSystemRenderer>();
+		ParticleSystemRenderer particleRenderer = base.gameObject.GetComponentInChildren<ParticleSystemRenderer>();
 		m_mesh.uv = UvFramesSelector.getFrame(UvFramesSelector.meshType.sirpale1, _frame).uvs;
-		componentInChildren.mesh = m_mesh;
+		particleRenderer.mesh = m_mesh;
 		// A maxCount of zero or less leaves the prefab's particle limit as it is.
 		if (maxCount > 0)
 		{
-			componentInChildren.particleSystem.maxParticles = maxCount;
+			particleRenderer.particleSystem.maxParticles = maxCount;
 		}
 	}
 }

@@ -34,8 +34,7 @@ public class DeathParticlePool : MonoBehaviour
 		pools = new Dictionary<int, DeathParticles>();
 		// Every frame type loads the same prefab. Only the UV frame set on the added
 		// DeathParticles differs.
-		UvFrameTypes[] array = Enum.GetValues(typeof(UvFrameTypes)) as UvFrameTypes[];
-		foreach (UvFrameTypes type in array)
+		foreach (UvFrameTypes type in Enum.GetValues(typeof(UvFrameTypes)))
 		{
 			addItem(type);
 		}
@@ -44,13 +43,13 @@ public class DeathParticlePool : MonoBehaviour
 	private void addItem(UvFrameTypes _type)
 	{
 		GameObject prefab = LoadPrefab();
-		GameObject gameObject = InstantiateElement(prefab);
-		DeathParticles deathParticles = gameObject.AddComponent<DeathParticles>();
+		GameObject clone = InstantiateElement(prefab);
+		DeathParticles deathParticles = clone.AddComponent<DeathParticles>();
 		deathParticles.setFrame(_type, maxParticleCount);
 		pools.Add((int)_type, deathParticles);
-		gameObject.transform.parent = poolParent.transform;
-		gameObject.transform.position = storagePosition;
-		gameObject.gameObject.SetActive(false);
+		clone.transform.parent = poolParent.transform;
+		clone.transform.position = storagePosition;
+		clone.SetActive(false);
 	}
 
 	private void OnDestroy()
@@ -58,23 +57,21 @@ public class DeathParticlePool : MonoBehaviour
 		instance = null;
 	}
 
-	private GameObject LoadPrefabAs(string prefabname, string name)
+	private GameObject LoadPrefabAs(string _prefabname, string _name)
 	{
-		GameObject gameObject = (GameObject)Resources.Load(poolsPath + prefabname);
-		return gameObject;
+		return (GameObject)Resources.Load(poolsPath + _prefabname);
 	}
 
 	private GameObject LoadPrefab()
 	{
-		GameObject gameObject = (GameObject)Resources.Load(poolsPath);
-		return gameObject;
+		return (GameObject)Resources.Load(poolsPath);
 	}
 
 	private GameObject InstantiateElement(GameObject prefab)
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(prefab, storagePosition, Quaternion.identity);
-		gameObject.name = prefab.name;
-		return gameObject;
+		GameObject clone = (GameObject)UnityEngine.Object.Instantiate(prefab, storagePosition, Quaternion.identity);
+		clone.name = prefab.name;
+		return clone;
 	}
 
 	public static void Execute(UvFrameTypes _frame, Vector3 position, Quaternion _rotation)

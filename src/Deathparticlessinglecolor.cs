@@ -28,12 +28,11 @@ public class DeathParticlesSingleColor : MonoBehaviour
 	public static void initPool(int count)
 	{
 		pool = new Queue<ParticleSystem>();
-		GameObject[] array = ResourcesHelper.LoadAndInstantiateMany(path, count);
-		foreach (GameObject obj in array)
+		foreach (GameObject instance in ResourcesHelper.LoadAndInstantiateMany(path, count))
 		{
-			ParticleSystem component = obj.GetComponent<ParticleSystem>();
-			component.maxParticles = maxParticles;
-			pool.Enqueue(component);
+			ParticleSystem particleSystem = instance.GetComponent<ParticleSystem>();
+			particleSystem.maxParticles = maxParticles;
+			pool.Enqueue(particleSystem);
 		}
 	}
 

@@ -54,16 +54,16 @@ public class FruitDeathEmiter : MonoBehaviour
 	/// </summary>
 	private void Update()
 	{
-		bool flag = false;
+		bool anyAlive = false;
 		for (int i = 0; i < systems.Length; i++)
 		{
 			if (checkIfActive(systems[i]))
 			{
-				flag = true;
+				anyAlive = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!anyAlive)
 		{
 			base.gameObject.SetActive(false);
 		}
@@ -80,10 +80,9 @@ public class FruitDeathEmiter : MonoBehaviour
 	public static void initPool(int count)
 	{
 		emitters = new Queue<FruitDeathEmiter>();
-		GameObject[] array = ResourcesHelper.LoadAndInstantiateMany("Effects/DeathParticles/FruitSplashSystem", count);
-		foreach (GameObject obj in array)
+		foreach (GameObject instance in ResourcesHelper.LoadAndInstantiateMany(path, count))
 		{
-			emitters.Enqueue(obj.GetComponent<FruitDeathEmiter>());
+			emitters.Enqueue(instance.GetComponent<FruitDeathEmiter>());
 		}
 	}
 

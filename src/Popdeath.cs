@@ -12,12 +12,12 @@ public class PopDeath : AbstractDeath
 		{
 			// The search starts from the parent so that a popper on a sibling object is found. It
 			// falls back to this object when there is no parent.
-			Transform transform = base.transform.parent;
-			if (transform == null)
+			Transform searchRoot = base.transform.parent;
+			if (searchRoot == null)
 			{
-				transform = base.transform;
+				searchRoot = base.transform;
 			}
-			m_popper = transform.gameObject.GetComponentInChildren<BreakPopper>();
+			m_popper = searchRoot.gameObject.GetComponentInChildren<BreakPopper>();
 		}
 	}
 

@@ -32,11 +32,11 @@ public class PropHealthColorDamage : AbstractHealth
 			}
 			for (int i = 0; i < coinCount; i++)
 			{
-				GameObject gameObject = PropBreakPool.borrowCoin(base.transform.position + UnityEngine.Random.insideUnitSphere + Vector3.up * 3f, Quaternion.identity);
-				if (gameObject != null)
+				GameObject coin = PropBreakPool.borrowCoin(base.transform.position + UnityEngine.Random.insideUnitSphere + Vector3.up * 3f, Quaternion.identity);
+				if (coin != null)
 				{
-					gameObject.rigidbody.AddExplosionForce(UnityEngine.Random.Range(150f, 220f), base.transform.position, UnityEngine.Random.Range(10f, 20f), 1f);
-					gameObject.rigidbody.angularVelocity = new Vector3(UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f)) * UnityEngine.Random.Range(1000f, 1500f);
+					coin.rigidbody.AddExplosionForce(UnityEngine.Random.Range(150f, 220f), base.transform.position, UnityEngine.Random.Range(10f, 20f), 1f);
+					coin.rigidbody.angularVelocity = new Vector3(UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f)) * UnityEngine.Random.Range(1000f, 1500f);
 				}
 			}
 		}
