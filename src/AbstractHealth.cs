@@ -78,7 +78,7 @@ public abstract class AbstractHealth : MonoBehaviour
 		currentHealth = Mathf.Clamp(currentHealth, 0, maxHealth);
 		// Only hits of 3 or more damage spawn particles. For example, -3 fires the effects with 3,
 		// and -2 does not.
-		if (_change < -2)
+		if (_change < -MIN_DAMAGE_FOR_PARTICLES)
 		{
 			explodeParticles(Mathf.Abs(_change));
 		}
@@ -130,7 +130,7 @@ public abstract class AbstractHealth : MonoBehaviour
 	{
 		// This resets current health to full. For example, 100 * 1.5 gives 150/150, and the float
 		// result is truncated toward zero.
-		currentHealth = maxHealth = (int)((float)maxHealth * _newHealthMultiplier);
+		currentHealth = maxHealth = (int)(maxHealth * _newHealthMultiplier);
 	}
 
 	public virtual void setHealthAddition(int _newAddition)

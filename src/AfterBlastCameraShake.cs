@@ -30,7 +30,7 @@ public class AfterBlastCameraShake : MonoBehaviour
 		}
 	}
 
-	private IEnumerator explode()
+	private IEnumerator shakeAfterDelay()
 	{
 		// Each hit starts its own delayed shake, so hits close together give overlapping shakes.
 		yield return new WaitForSeconds(blastDelay);
@@ -39,6 +39,6 @@ public class AfterBlastCameraShake : MonoBehaviour
 
 	private void blastIt()
 	{
-		StartCoroutine(explode());
+		StartCoroutine(shakeAfterDelay());
 	}
 }

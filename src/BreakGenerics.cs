@@ -65,7 +65,7 @@ public class UvFrame : MonoBehaviour{
 		targetMesh =  gameObject.GetComponentInChildren<MeshFilter>().sharedMesh;
 	}
 
-	public void RecordFrame(frameType _t){
+	public void RecordFrame(frameType _type){
 		UvFrameData _data = new UvFrameData();
 
 		_data.uvs = targetMesh.uv;
@@ -75,7 +75,7 @@ public class UvFrame : MonoBehaviour{
 
 		if (uvData == null)
 		{
-			uvData = new UvFrameData[System.Enum.GetValues(typeof(frameType)).Length];
+			uvData = new UvFrameData[_typeCount];
 		}
 		else if (uvData.Length < _typeCount)
 		{
@@ -85,7 +85,7 @@ public class UvFrame : MonoBehaviour{
 
 			Debug.Log(uvData.Length);
 		}
-		uvData[(int)_t] = _data;
+		uvData[(int)_type] = _data;
 	}
 
 }

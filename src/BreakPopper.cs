@@ -73,8 +73,8 @@ public class BreakPopper : MonoBehaviour {
 		// the same length.
 		positionTargets[index].SetActive(false);
 
-		spawnTargets[index].transform.parent = Room.getLatestRoom().gameObject.transform;
-		spawnTargets[index].gameObject.SetActive(true);
+		spawnTargets[index].transform.parent = Room.getLatestRoom().transform;
+		spawnTargets[index].SetActive(true);
 
 		if(randomDiection){
 			// A random direction overwrites the serialized force field, so later pops reuse the

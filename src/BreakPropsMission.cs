@@ -168,13 +168,13 @@ public class BreakPropsMission : MissionTracker {
 		// index throw.
 		int targetType = int.Parse( data[ 2 ] );
 
-		BreakPropsMission playWithProps = ( BreakPropsMission )tracker;
+		BreakPropsMission mission = ( BreakPropsMission )tracker;
 		// The default deserializer built this tracker, so the type and description are set here to
 		// replace the randomly rolled ones.
-		playWithProps.targetType = ( PropType )targetType;
-		playWithProps.initializeDescriptions();
+		mission.targetType = ( PropType )targetType;
+		mission.initializeDescriptions();
 		
-		return playWithProps;
+		return mission;
 	}
 
 	/*
@@ -187,14 +187,14 @@ public class BreakPropsMission : MissionTracker {
 			clearAfterOnePlay = true;
 		}
 
-		PropBreakMissionVariation var = null;
+		PropBreakMissionVariation variation = null;
 		if( clearAfterOnePlay ) {
-			var = ArrayTools.getRandomFromArray( targetVariationsSinglePlay );
+			variation = ArrayTools.getRandomFromArray( targetVariationsSinglePlay );
 		} else {
-			var = ArrayTools.getRandomFromArray( targetVariationsCumulative );
+			variation = ArrayTools.getRandomFromArray( targetVariationsCumulative );
 		}
-		targetType = var.targetType;
-		requiredCount = var.amount;
+		targetType = variation.targetType;
+		requiredCount = variation.amount;
 		
 		initializeDescriptions();
 		reset();

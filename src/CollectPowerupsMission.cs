@@ -105,13 +105,13 @@ public class CollectPowerupsMission : MissionTracker {
 		int specific = int.Parse( data[ 2 ] );
 		int targetType = int.Parse( data[ 3 ] );
 		
-		CollectPowerupsMission playWithPowerup = ( CollectPowerupsMission )tracker;
+		CollectPowerupsMission mission = ( CollectPowerupsMission )tracker;
 		// Any positive value in field 2 marks the mission as target specific.
-		playWithPowerup.isTargetSpecific = specific > 0 ? true : false;
-		playWithPowerup.targetType = ( PowerupType )targetType;
-		playWithPowerup.initializeDescriptions();
+		mission.isTargetSpecific = specific > 0 ? true : false;
+		mission.targetType = ( PowerupType )targetType;
+		mission.initializeDescriptions();
 		
-		return playWithPowerup;
+		return mission;
 	}
 
 	/*

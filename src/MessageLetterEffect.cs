@@ -63,8 +63,7 @@ public class MessageLetterEffect : MonoBehaviour
 		TweenScale tween = TweenScale.Begin(_letter, duration, Letter.LETTER_LOCAL_SCALE*1.1F);
 		// Set after Begin so the tween starts from zero whatever the current scale.
 		tween.from = Vector3.zero;
-		AnimationCurve anim = ValvorioCurves.getCurve(ValvorioCurves.ValvorioCurve.slamIn);
-		tween.animationCurve = anim;
+		tween.animationCurve = ValvorioCurves.getCurve(ValvorioCurves.ValvorioCurve.slamIn);
 	}
 
 }

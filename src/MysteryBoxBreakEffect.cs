@@ -26,7 +26,7 @@ public class MysteryBoxBreakEffect : PropBreakEffect
 	/// <summary>
 	/// Shared by all boxes so the four outcomes are spread evenly over many boxes.
 	/// </summary>
-	private static ShuffleBag<RewardType> rewardType;
+	private static ShuffleBag<RewardType> rewardBag;
 
 	private static Dictionary<BoostType, string> boostPaths = new Dictionary<BoostType, string>(){
 		{BoostType.EndBlast, "CollectableBoostStar"},
@@ -47,7 +47,7 @@ public class MysteryBoxBreakEffect : PropBreakEffect
 	public override void die()
 	{
 		initRewards();
-		reward(rewardType.getNext());
+		reward(rewardBag.getNext());
 	}
 
 	private void reward(RewardType _reward)
@@ -128,20 +128,20 @@ public class MysteryBoxBreakEffect : PropBreakEffect
 		}
 		else
 		{
-		   reward(rewardType.getNext());
+		   reward(rewardBag.getNext());
 		}
 	}
 
 	private static void initRewards()
 	{
-		if (rewardType == null)
+		if (rewardBag == null)
 		{
 			// minCoinsAmount is reused only as the bag's size argument.
-			rewardType = new ShuffleBag<RewardType>(minCoinsAmount);
-			rewardType.Add(RewardType.none, 1);
-			rewardType.Add(RewardType.coins, 1);
-			rewardType.Add(RewardType.score, 1);
-			rewardType.Add(RewardType.boost, 1);
+			rewardBag = new ShuffleBag<RewardType>(minCoinsAmount);
+			rewardBag.Add(RewardType.none, 1);
+			rewardBag.Add(RewardType.coins, 1);
+			rewardBag.Add(RewardType.score, 1);
+			rewardBag.Add(RewardType.boost, 1);
 		}
 	}
 

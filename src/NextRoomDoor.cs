@@ -43,12 +43,11 @@ public class NextRoomDoor : AbstractDeath
     
     public void addHiddenRoom()
     {
-        GameObject hiddenRoom = null;
-        hiddenRoom = Room.getRandomPrefab();
+        GameObject roomPrefab = Room.getRandomPrefab();
 		
         // The next room sits 24 units past the door along world forward.
         Vector3 position = myRoom.getDoorPosition() + (Vector3.forward * 24.0f);
-        GameObject go = GameObject.Instantiate(hiddenRoom, position, Quaternion.identity) as GameObject;
+        GameObject go = GameObject.Instantiate(roomPrefab, position, Quaternion.identity) as GameObject;
         nextRoom = go.GetComponent<Room>();
         nextRoom.silentSetup(false);
     }

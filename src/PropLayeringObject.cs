@@ -3,7 +3,7 @@ using UnityEngine;
 public class PropLayeringObject : MonoBehaviour 
 {    
 	/// <summary>
-	/// Layer 31 is declared here but no shown code assigns it.
+	/// Layer 31 is declared here but nothing assigns it.
 	/// </summary>
 	private const int LAYER_UNTOUCHABLE = 31;
 	

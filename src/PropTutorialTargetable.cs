@@ -79,7 +79,7 @@ public class PropTutorialTargetable:MonoBehaviour
 			default:
 			AbstractHealth ah2 = this.gameObject.GetComponent<AbstractHealth>();
             if (ah2 != null)
-                ah2.currentHealth = Mathf.RoundToInt((float) ah2.maxHealth * 0.6f);
+                ah2.currentHealth = Mathf.RoundToInt(ah2.maxHealth * 0.6f);
 			break;
 		}
         

@@ -28,9 +28,8 @@ public class ScaleToHeight : MonoBehaviour {
 		Vector3 p0 = targetCamera.ViewportToWorldPoint(new Vector3(0, 0, 0));
 		Vector3 p1 = targetCamera.ViewportToWorldPoint(new Vector3(0.9f, 0f, 0f));
 		Vector3 p3 = targetCamera.ViewportToWorldPoint(new Vector3(0, 1, 0));
-		Vector3 p4 = targetCamera.ViewportToWorldPoint(new Vector3(0, 0, 0));
 
-		float screenHeight = Vector3.Distance(p3, p4);
+		float screenHeight = Vector3.Distance(p3, p0);
 		// The image width is 90 percent of the viewport width divided by divider, and its height
 		// follows the texture aspect.
 		float worldWidth = Vector3.Distance(p0, p1) / divider;

@@ -60,7 +60,7 @@ public class ScorePointsMission : MissionTracker {
 	}
 
 	private void trackScoreChanges() {
-		int scoreAchieved = ( int )ScoreModule.getCurrentScore();
+		int scoreAchieved = ScoreModule.getCurrentScore();
 		count = countAtRoundStart + scoreAchieved;
 
 		if( count >= requiredCount ) {

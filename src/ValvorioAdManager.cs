@@ -46,8 +46,8 @@ public class ValvorioAdManager : MonoBehaviour {
 	}
 	
 	private void shufflePriorityList() {
-		IAdService[] sortedServices = ArrayTools.shuffleArray(adServices.ToArray());
-		adServices = new List<IAdService>(sortedServices);
+		IAdService[] shuffledServices = ArrayTools.shuffleArray(adServices.ToArray());
+		adServices = new List<IAdService>(shuffledServices);
 	}
 
 	void Start() {

@@ -27,10 +27,10 @@ public class VendingMachineCoinSpawnr:MonoBehaviour
             if (lastSpawnTime + minDelay < Time.time)
             {
                 lastSpawnTime = Time.time;
-                GameObject go = PropBreakPool.borrowCoin(transform.position, Quaternion.identity);
-                go.rigidbody.AddForce(transform.forward * Random.Range(5f, 30f), ForceMode.Impulse);
-                Vector3 torqueWorld = transform.InverseTransformDirection(Random.onUnitSphere * 1f);
-                go.rigidbody.AddTorque(torqueWorld * Random.Range(100f, 400f), ForceMode.VelocityChange);
+                GameObject coin = PropBreakPool.borrowCoin(transform.position, Quaternion.identity);
+                coin.rigidbody.AddForce(transform.forward * Random.Range(5f, 30f), ForceMode.Impulse);
+                Vector3 localTorque = transform.InverseTransformDirection(Random.onUnitSphere * 1f);
+                coin.rigidbody.AddTorque(localTorque * Random.Range(100f, 400f), ForceMode.VelocityChange);
                 ++count;
             }
             // The component is removed after count passes maxCount, so maxCount + 1 coins are

@@ -232,7 +232,7 @@ public class Weapon: MonoBehaviour {
 
 		// Animation frames are counted at 60 fps and scaled by the speed modifier; for example,
 		// frame 30 at modifier 2.0 hits after 0.25 s.
-		float hitInSeconds				=	(1.0f / attackSpeedModifier) * (float)currentAttack.animationFrame / 60.0f;
+		float hitInSeconds				=	(1.0f / attackSpeedModifier) * currentAttack.animationFrame / 60.0f;
 
 		StartCoroutine( ExecuteHit( hitInSeconds ) );
 		// The extra 0.01 s lets the completion run after the hit coroutine when the hit frame sits
@@ -346,7 +346,7 @@ public class Weapon: MonoBehaviour {
 		}
 
 		// Example: 20 damage in star mode gives 20 * 3.0 = 60; 15 at 0.8 gives 12.
-		int scaledDamage = (int)Mathf.RoundToInt(currentAttack.damage * damageMultiplier);
+		int scaledDamage = Mathf.RoundToInt(currentAttack.damage * damageMultiplier);
 
 		// Needs damagePoint set by BindDamagePointsToPlayer; an attack without one throws here.
 		currentAttack.damagePoint.ApplyForces(scaledDamage, currentAttack.damagaFallofType);

@@ -37,7 +37,6 @@ public class WeaponView : MonoBehaviour {
 		// A zero clip size falls back to the screen size, giving half-widths used to test overflow
 		// around the clip centre x.
 		float viewportHWidth = (clipRange.z == 0f ? Screen.width : clipRange.z) * 0.5f;
-		float viewportHHeight = (clipRange.w == 0f ? Screen.height : clipRange.w) * 0.5f;
 		
 		if (boundsMinX < clipRange.x - viewportHWidth ||
 		    boundsMaxX > clipRange.x + viewportHWidth)

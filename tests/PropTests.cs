@@ -10,7 +10,7 @@ public class PropTests : GameTest {
 	public PropTests() {
 		CoinSpawner.areCoinsAllowed = false;
 		MysteryBoxBreakEffect.disableCoins();
-		typeof(MysteryBoxBreakEffect).GetField("rewardType", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		typeof(MysteryBoxBreakEffect).GetField("rewardBag", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		PropBreakPool.GenericBreakCount = 20;
 	}
 
