@@ -280,12 +280,12 @@ namespace UnityEngine {
 	}
 
 	public static class Application {
-		private static string dataPath = Path.Combine(Path.GetTempPath(), "unity-standin-data");
+		private static string persistentPath = Path.Combine(Path.GetTempPath(), "unity-standin-data");
 
 		public static string persistentDataPath {
-			get { return dataPath; }
+			get { return persistentPath; }
 			internal set {
-				dataPath = value;
+				persistentPath = value;
 				PlayerPrefs.reload();
 			}
 		}
